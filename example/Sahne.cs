@@ -42,8 +42,7 @@ public static class Sahne
 		return liste;
 	}
 
-	// scheme: the saved touch scheme 0, 1 or 2, as a settings screen would save it; below 0 the
-	// keyboard drives.
+	// sema: the touch scheme 0, 1 or 2, saved as a settings screen would save it; below 0 the keyboard drives.
 	public static void Kur(int sema)
 	{
 		Host.NewScene();

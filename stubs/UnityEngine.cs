@@ -54,6 +54,7 @@ namespace UnityEngine
 		public Transform transform;
 		internal List<Component> components = new List<Component>();
 
+		// Of the types, only RectTransform is read: it stands as the object's transform.
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
