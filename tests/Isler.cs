@@ -233,14 +233,21 @@ public class Isler : SahneTesti
 		Oyna("click ChangeScreen.ChangePic", "click ChangeScreen.ChangePic");
 		GameObject[] kameralar = Bul<RanChangeCameraSettings>().RandomCamera;
 		var gorulen = new System.Collections.Generic.HashSet<int>();
-		for (int i = 0; i < 300 && Bul<ChangeScreen>().ScreenText.text == "Random"; i++)
+		bool serbest = false;
+		for (int i = 0; i < 300 && (gorulen.Count < 4 || !serbest); i++)
 		{
+			Oyna("500");
+			if (Bul<ChangeScreen>().ScreenText.text == "Free Cam")
+			{
+				serbest = true;
+				Oyna("click ChangeScreen.ChangePic", "click ChangeScreen.ChangePic", "click ChangeScreen.ChangePic", "click ChangeScreen.ChangePic");
+			}
+			Assert.Equal("Random", Bul<ChangeScreen>().ScreenText.text);
 			Assert.Single(kameralar, k => k.activeSelf);
 			gorulen.Add(Array.FindIndex(kameralar, k => k.activeSelf));
-			Oyna("500");
 		}
-		Assert.True(gorulen.Count > 1);
-		Assert.Equal("Free Cam", Bul<ChangeScreen>().ScreenText.text);
+		Assert.Equal(4, gorulen.Count);
+		Assert.True(serbest);
 	}
 
 	[Fact]
