@@ -158,9 +158,11 @@ public static class Program
 	}
 	static string Acik(GameObject nesne) { return nesne.activeInHierarchy ? "on" : "off"; }
 
+	static GameObject Gosterilen(GameObject[] nesneler) { return Array.Find(nesneler, n => n != null && n.activeInHierarchy); }
+
 	static string Gorunen(GameObject[] nesneler)
 	{
-		GameObject gorunen = Array.Find(nesneler, n => n != null && n.activeInHierarchy);
+		GameObject gorunen = Gosterilen(nesneler);
 		return gorunen == null ? "none" : gorunen.name;
 	}
 
@@ -171,11 +173,11 @@ public static class Program
 		Transform a = Sahne.Araba.transform;
 		Rigidbody govde = Sahne.Araba.GetComponent<Rigidbody>();
 		ChangeScreen ekran = UnityEngine.Object.FindObjectOfType<ChangeScreen>();
-		GameObject kamera = Array.Find(ekran.ChangeScreens, n => n != null && n.activeInHierarchy);
+		GameObject kamera = Gosterilen(ekran.ChangeScreens);
 		RanChangeCameraSettings rastgele = kamera == null ? null : kamera.GetComponent<RanChangeCameraSettings>();
 		if (rastgele != null)
 		{
-			kamera = Array.Find(rastgele.RandomCamera, n => n.activeInHierarchy) ?? kamera;
+			kamera = Gosterilen(rastgele.RandomCamera) ?? kamera;
 		}
 		Gorev gorev = UnityEngine.Object.FindObjectOfType<Gorev>();
 		SpoilerSelectSystem spoiler = Sahne.Araba.GetComponent<SpoilerSelectSystem>();
