@@ -365,7 +365,7 @@ public class CarPhysics : MonoBehaviour
         if(isSteering)
         {
             // The steering wheel model turns 189 degrees per unit of input about its local y axis.
-            SteeringWheel.GetComponent<Transform>().localRotation = Quaternion.Euler(SteeringWheel.GetComponent<Transform>().localRotation.x, -Horizontal * 189, SteeringWheel.GetComponent<Transform>().localRotation.z);
+            SteeringWheel.GetComponent<Transform>().localRotation = Quaternion.Euler(SteeringWheel.GetComponent<Transform>().localEulerAngles.x, -Horizontal * 189, SteeringWheel.GetComponent<Transform>().localEulerAngles.z);
         }
 
         // Below 40 the angle widens at 4 degrees per second up to MinSteeringAngle, e.g. from 10
@@ -408,11 +408,12 @@ public class CarPhysics : MonoBehaviour
     /// <summary>
     /// Picks the gear by speed, then sets the engine pitch from the position within that gear. With
     /// GearRatio {20, 40, 60} and Mph 30, the gear is 1 with range 20 to 40. That puts the car
-    /// halfway through the gear, so the pitch is 1.5. Within any gear the pitch runs from 1 to 2.
+    /// halfway through the gear, so the pitch is 1.5. Within any gear the pitch runs from 1 to 2;
+    /// past the last entry the last gear holds and the pitch rises above 2.
     /// </summary>
     void GearsSetting()
     {
-        for (CurrentGear = 0; CurrentGear < GearRatio.Length; CurrentGear++)
+        for (CurrentGear = 0; CurrentGear < GearRatio.Length - 1; CurrentGear++)
         {
             if (GearRatio[CurrentGear] > Mph)
             {

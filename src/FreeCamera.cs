@@ -38,7 +38,7 @@ public class FreeCamera : MonoBehaviour {
 
 			float RandomAci = Random.Range(0,20);
 			GetComponent<Camera>().transform .position= new Vector3(Targets[Degisken].transform.position.x,Targets[Degisken].transform.position.y,Targets[Degisken].transform.position.z);
-			GetComponent<Camera>().transform.eulerAngles= new Vector3(Targets[Degisken].transform.rotation.x + RandomAci,Targets[Degisken].transform.rotation.y + RandomAci,Targets[Degisken].transform.rotation.z + RandomAci );
+			GetComponent<Camera>().transform.eulerAngles= new Vector3(Targets[Degisken].transform.eulerAngles.x + RandomAci,Targets[Degisken].transform.eulerAngles.y + RandomAci,Targets[Degisken].transform.eulerAngles.z + RandomAci );
 		}
 		if(Degisken >= 5)
 		{

@@ -67,6 +67,11 @@ public class Isler : SahneTesti
 		Assert.Equal(1.6, Fizik.Engine.pitch, 3);
 		Assert.Equal(360 - 78, Fizik.KMHNeedle.eulerAngles.z, 2);
 		Assert.Equal(Mathf.Repeat(-90 - 1.6f * 290, 360), Fizik.RPMNeedle.eulerAngles.z, 2);
+		// Past the last entry the last gear holds.
+		Fizik.GearRatio = new int[] { 20, 40 };
+		Oyna("1");
+		Assert.Equal("1", Fizik.GearUIText.text);
+		Assert.Equal(2.6, Fizik.Engine.pitch, 3);
 	}
 
 	[Fact]
