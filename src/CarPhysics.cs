@@ -180,13 +180,13 @@ public class CarPhysics : MonoBehaviour
     /// </summary>
     void Update()
     {
-        Vector3 localVelocity = gameObject.transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
+        Vector3 localVelocity = transform.InverseTransformDirection(Rigidbody.velocity);
         PositionZ = Mathf.Clamp(localVelocity.z, -1f, 1f);
         Control = PlayerPrefs.GetInt("Control");
 
-        Mph = GetComponent<Rigidbody>().velocity.magnitude * 2.6f;
-        Kmh = GetComponent<Rigidbody>().velocity.magnitude * 3.9f; 
-        SpeedoMph = GetComponent<Rigidbody>().velocity.magnitude * 4.1f;
+        Mph = Rigidbody.velocity.magnitude * 2.6f;
+        Kmh = Rigidbody.velocity.magnitude * 3.9f; 
+        SpeedoMph = Rigidbody.velocity.magnitude * 4.1f;
     }
 
     /// <summary>
@@ -265,16 +265,13 @@ public class CarPhysics : MonoBehaviour
         {
             // Same priority as on keyboard: the handbrake button wins, then the pedal while moving
             // forward, else all brake flags clear.
-            bool Button = Mobile.HandBrake;
-            bool Pedal = Mobile.Brake; 
-
-            if(Button)
+            if(Mobile.HandBrake)
             {
                 Brake = true;
                 Smoke = true;
                 BrakeLight = true;
             }
-            else if(Pedal && Mph > 0 && PositionZ > 0)
+            else if(Mobile.Brake && Mph > 0 && PositionZ > 0)
             {
                  Brake = true;
                  BrakeLight = true;
@@ -365,7 +362,7 @@ public class CarPhysics : MonoBehaviour
         if(isSteering)
         {
             // The steering wheel model turns 189 degrees per unit of input about its local y axis.
-            SteeringWheel.GetComponent<Transform>().localRotation = Quaternion.Euler(SteeringWheel.GetComponent<Transform>().localEulerAngles.x, -Horizontal * 189, SteeringWheel.GetComponent<Transform>().localEulerAngles.z);
+            SteeringWheel.transform.localRotation = Quaternion.Euler(SteeringWheel.transform.localEulerAngles.x, -Horizontal * 189, SteeringWheel.transform.localEulerAngles.z);
         }
 
         // Below 40 the angle widens at 4 degrees per second up to MinSteeringAngle, e.g. from 10
@@ -439,7 +436,7 @@ public class CarPhysics : MonoBehaviour
         float speedDifferencePercentage = (Mph - gearMinSpeed) / gearSpeedDifference;
         float enginepitch = speedDifferencePercentage + 1;
 
-        Engine.GetComponent<AudioSource>().pitch = enginepitch;
+        Engine.pitch = enginepitch;
 
     }
     /// <summary>
@@ -477,19 +474,19 @@ public class CarPhysics : MonoBehaviour
 
         if (Mathf.Abs(CorrespondingGroundHit.sidewaysSlip) > 0.05f)
         {
-            Skid.GetComponent<AudioSource>().enabled = true;
+            Skid.enabled = true;
             if (Mathf.Abs(CorrespondingGroundHit.sidewaysSlip) < 0.07f)
             {
-                Skid.GetComponent<AudioSource>().volume = 0.5f;
+                Skid.volume = 0.5f;
             }
             else
             {
-                Skid.GetComponent<AudioSource>().volume = 0.8f;
+                Skid.volume = 0.8f;
             }
 
             if (Mathf.Abs(CorrespondingGroundHit.sidewaysSlip) > 0.08f)
             {
-                SkidPrefab.gameObject.SetActive(true);
+                SkidPrefab.SetActive(true);
             }
 
         }
@@ -497,14 +494,14 @@ public class CarPhysics : MonoBehaviour
         {
             if (Smoke)
             {
-                Skid.GetComponent<AudioSource>().enabled = true;
+                Skid.enabled = true;
             }
-            SkidPrefab.gameObject.SetActive(true);
+            SkidPrefab.SetActive(true);
         }
         else
         {
-            Skid.GetComponent<AudioSource>().enabled = false;
-            SkidPrefab.gameObject.SetActive(false);
+            Skid.enabled = false;
+            SkidPrefab.SetActive(false);
         }
     }
     /// <summary>
@@ -577,7 +574,7 @@ public class CarPhysics : MonoBehaviour
                 FireTime -= Time.deltaTime * 3;
                 if (FireTime < 0)
                 {                
-                    FireEffect.gameObject.SetActive(true);
+                    FireEffect.SetActive(true);
                     Invoke("FireFalse", 0.3f);
                 
                 }
@@ -585,7 +582,7 @@ public class CarPhysics : MonoBehaviour
         }
         else
         {
-            FireEffect.gameObject.SetActive(false);
+            FireEffect.SetActive(false);
         }
     }
 
@@ -595,7 +592,7 @@ public class CarPhysics : MonoBehaviour
     /// </summary>
     void FireFalse()
     {
-        FireEffect.gameObject.SetActive(false);
+        FireEffect.SetActive(false);
         FireTime = 15;
     }
     void LightSetting()
@@ -604,20 +601,20 @@ public class CarPhysics : MonoBehaviour
         // or when both brake flags are set.
         if (Vertical < 0.1 && Mph < 1 || Brake && BrakeLight)
         {
-            BrakeLights.gameObject.SetActive(true);
+            BrakeLights.SetActive(true);
         }
         else
         {
-            BrakeLights.gameObject.SetActive(false);
+            BrakeLights.SetActive(false);
         }
 
         if (FrontLight)
         {
-            HeadLights.gameObject.SetActive(true);
+            HeadLights.SetActive(true);
         }
         else
         {
-            HeadLights.gameObject.SetActive(false);
+            HeadLights.SetActive(false);
         }
 
         // Reverse lights need reverse throttle while actually moving backwards; pressing reverse
@@ -625,12 +622,12 @@ public class CarPhysics : MonoBehaviour
         if (Vertical < 0 && PositionZ < 0)
         {
             BackLight = true;
-            BackLights.gameObject.SetActive(true);
+            BackLights.SetActive(true);
         }
         else
         {
             BackLight = false;
-            BackLights.gameObject.SetActive(false);
+            BackLights.SetActive(false);
         }
     }
     /// <summary>
@@ -741,11 +738,11 @@ public class CarPhysics : MonoBehaviour
     /// </summary>
     void SpeedSetting()
     {
-        Speed.GetComponent<AudioSource>().volume = Mph / 150;
+        Speed.volume = Mph / 150;
 
-        if (Speed.GetComponent<AudioSource>().volume > 0.5f)
+        if (Speed.volume > 0.5f)
         {
-            Speed.GetComponent<AudioSource>().volume = 0.5f;
+            Speed.volume = 0.5f;
         }
     }
     void DashBoardSetting()
@@ -757,8 +754,8 @@ public class CarPhysics : MonoBehaviour
 
         // The speed needle turns one degree per Kmh. The RPM needle is offset from -90 by 290
         // degrees per unit of engine pitch, which spans 1 to 2 within a gear.
-        KMHNeedle.transform.eulerAngles = new Vector3(KMHNeedle.transform.eulerAngles.x, KMHNeedle.transform.eulerAngles.y, (-Kmh * 1f));
-        RPMNeedle.transform.eulerAngles = new Vector3(RPMNeedle.transform.eulerAngles.x, RPMNeedle.transform.eulerAngles.y, -90 - (Engine.GetComponent<AudioSource>().pitch * 290));
+        KMHNeedle.eulerAngles = new Vector3(KMHNeedle.eulerAngles.x, KMHNeedle.eulerAngles.y, -Kmh);
+        RPMNeedle.eulerAngles = new Vector3(RPMNeedle.eulerAngles.x, RPMNeedle.eulerAngles.y, -90 - (Engine.pitch * 290));
     }
     /// <summary>
     /// Travel is the fraction of suspension extension, from contact point to wheel centre minus
@@ -823,7 +820,7 @@ public class CarPhysics : MonoBehaviour
     /// </summary>
     void ChassisSetting()
     {
-        verticalLean = -Vertical * 1;
+        verticalLean = -Vertical;
 
         WheelHit CorrespondingGroundHit;
         WheelColliderRR.GetGroundHit(out CorrespondingGroundHit);
@@ -840,8 +837,7 @@ public class CarPhysics : MonoBehaviour
             currentCamber = -1;
         }
         horizontalLean = Mathf.Clamp(Mathf.Lerp(horizontalLean, Mathf.Abs(transform.InverseTransformDirection(Rigidbody.angularVelocity).y) * -currentCamber * chassisHorizontalLean, Time.deltaTime * 3), -3, 3);
-        Quaternion chassisLean = Quaternion.Euler(verticalLean, chassis.transform.localRotation.y + Rigidbody.angularVelocity.z, horizontalLean);
-        chassis.transform.localRotation = chassisLean;
+        chassis.transform.localRotation = Quaternion.Euler(verticalLean, chassis.transform.localRotation.y + Rigidbody.angularVelocity.z, horizontalLean);
 
         // The centre of mass is reapplied every step, so moving COM at runtime takes effect on the
         // next physics step.
@@ -939,7 +935,7 @@ public class CarPhysics : MonoBehaviour
                 {
                     if (Other.relativeVelocity.magnitude > 2.5f)
                     {
-                        Crash.GetComponent<AudioSource>().Play();
+                        Crash.Play();
                         Instantiate(SparkEffect, Other.contacts[i].point, Quaternion.identity);
                     }
                 }

@@ -11,7 +11,7 @@ public class ChangeRandomCamera : MonoBehaviour
 	
 	void Start ()
 	{
-		Target = GameObject.FindGameObjectWithTag (TargetFind).GetComponent<Transform>();
+		Target = GameObject.FindGameObjectWithTag (TargetFind).transform;
 	}
 	
 	// calculate transformations here to ensure a smooth follow

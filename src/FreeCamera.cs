@@ -15,7 +15,7 @@ public class FreeCamera : MonoBehaviour {
 	void Start () {
 		Player = GameObject.FindGameObjectWithTag("Player");
 		Chance = GameObject.FindGameObjectWithTag("Kameralar").GetComponent<ChangeScreen>();
-		GetComponent<Camera>().transform .position= new Vector3(Targets[0].transform.position.x,Targets[0].transform.position.y,Targets[0].transform.position.z);
+		transform.position = Targets[0].transform.position;
 	}
 	
 	// Update is called once per frame
@@ -29,16 +29,15 @@ public class FreeCamera : MonoBehaviour {
 		{
 			Degisken++;
 
-			float RandomY = Random.Range(0,10);
-			if(RandomY == 5)
+			if(Random.Range(0,10) == 5)
 			{
 				Chance.WhicScreen = 3;
 			}
 
 
 			float RandomAci = Random.Range(0,20);
-			GetComponent<Camera>().transform .position= new Vector3(Targets[Degisken].transform.position.x,Targets[Degisken].transform.position.y,Targets[Degisken].transform.position.z);
-			GetComponent<Camera>().transform.eulerAngles= new Vector3(Targets[Degisken].transform.eulerAngles.x + RandomAci,Targets[Degisken].transform.eulerAngles.y + RandomAci,Targets[Degisken].transform.eulerAngles.z + RandomAci );
+			transform.position = Targets[Degisken].transform.position;
+			transform.eulerAngles = new Vector3(Targets[Degisken].transform.eulerAngles.x + RandomAci,Targets[Degisken].transform.eulerAngles.y + RandomAci,Targets[Degisken].transform.eulerAngles.z + RandomAci );
 		}
 		if(Degisken >= 5)
 		{

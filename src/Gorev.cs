@@ -60,7 +60,7 @@ public class Gorev : MonoBehaviour {
 	{
 		if(!isFinish)
 		{
-			Timer -= Time.deltaTime * 1;
+			Timer -= Time.deltaTime;
 
 			if(Timer < 0)
 			{
@@ -109,7 +109,7 @@ public class Gorev : MonoBehaviour {
 
 	public void ResetPositions()
 	{
-		Player.transform.position = new Vector3(Spawn.position.x,Spawn.position.y, Spawn.position.z);
+		Player.transform.position = Spawn.position;
 		Player.transform.eulerAngles = new Vector3(0,Spawn.eulerAngles.y,0);
 		
 	}

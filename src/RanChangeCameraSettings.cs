@@ -54,7 +54,7 @@ public class RanChangeCameraSettings : MonoBehaviour {
 	{
 		if(TimeBool)
 		{
-			Times -= Time.deltaTime * 1;
+			Times -= Time.deltaTime;
 			if(Times<0)
 			{
 				TimeBool = false;
@@ -66,8 +66,7 @@ public class RanChangeCameraSettings : MonoBehaviour {
 
 			WhichCamera = Random.Range(0,4);
 
-				float RandomCameraChance = Random.Range(0,10);
-				if(RandomCameraChance == 5)
+				if(Random.Range(0,10) == 5)
 				{
 					Chance.WhicScreen = 4;
 				}
