@@ -661,9 +661,9 @@ public class CarPhysics : MonoBehaviour
     void HandBrakeSetting()
     {
         WheelHit CorrespondingGroundHit;
-        WheelFrictionCurve ForwardFriction;
+        WheelFrictionCurve SidewaysFriction;
 
-        ForwardFriction = new WheelFrictionCurve();
+        SidewaysFriction = new WheelFrictionCurve();
 
         WheelColliderRR.GetGroundHit(out CorrespondingGroundHit);
 
@@ -672,11 +672,11 @@ public class CarPhysics : MonoBehaviour
         // is the value from before this step's decrement.
         if (Mathf.Abs(CorrespondingGroundHit.sidewaysSlip) > 0.1f && Mph > 50)
         {
-            ForwardFriction.extremumSlip = 1f;
-            ForwardFriction.extremumValue = 4f;
-            ForwardFriction.asymptoteSlip = 1f;
-            ForwardFriction.asymptoteValue = 15f;
-            ForwardFriction.stiffness = Stiffness;
+            SidewaysFriction.extremumSlip = 1f;
+            SidewaysFriction.extremumValue = 4f;
+            SidewaysFriction.asymptoteSlip = 1f;
+            SidewaysFriction.asymptoteValue = 15f;
+            SidewaysFriction.stiffness = Stiffness;
 
             if (Stiffness > 0.3f)
             {
@@ -687,34 +687,34 @@ public class CarPhysics : MonoBehaviour
                 }
             }
 
-            WheelColliderFL.sidewaysFriction = ForwardFriction;
-            WheelColliderFR.sidewaysFriction = ForwardFriction;
-            WheelColliderRL.sidewaysFriction = ForwardFriction;
-            WheelColliderRR.sidewaysFriction = ForwardFriction;
+            WheelColliderFL.sidewaysFriction = SidewaysFriction;
+            WheelColliderFR.sidewaysFriction = SidewaysFriction;
+            WheelColliderRL.sidewaysFriction = SidewaysFriction;
+            WheelColliderRR.sidewaysFriction = SidewaysFriction;
         }
 
         else if (Mobile.HandBrake)
         {
             // The handbrake button sets a fixed stiffness of 0.6 and leaves the Stiffness field
             // untouched, so grip resumes from its last value on release.
-            ForwardFriction.extremumSlip = 1f;
-            ForwardFriction.extremumValue = 4f;
-            ForwardFriction.asymptoteSlip = 1f;
-            ForwardFriction.asymptoteValue = 15f;
-            ForwardFriction.stiffness = 0.6f;
+            SidewaysFriction.extremumSlip = 1f;
+            SidewaysFriction.extremumValue = 4f;
+            SidewaysFriction.asymptoteSlip = 1f;
+            SidewaysFriction.asymptoteValue = 15f;
+            SidewaysFriction.stiffness = 0.6f;
 
-            WheelColliderFL.sidewaysFriction = ForwardFriction;
-            WheelColliderFR.sidewaysFriction = ForwardFriction;
-            WheelColliderRL.sidewaysFriction = ForwardFriction;
-            WheelColliderRR.sidewaysFriction = ForwardFriction;
+            WheelColliderFL.sidewaysFriction = SidewaysFriction;
+            WheelColliderFR.sidewaysFriction = SidewaysFriction;
+            WheelColliderRL.sidewaysFriction = SidewaysFriction;
+            WheelColliderRR.sidewaysFriction = SidewaysFriction;
         }
         else
         {
-            ForwardFriction.extremumSlip = 1f;
-            ForwardFriction.extremumValue = 4f;
-            ForwardFriction.asymptoteSlip = 1f;
-            ForwardFriction.asymptoteValue = 15f;
-            ForwardFriction.stiffness = Stiffness;
+            SidewaysFriction.extremumSlip = 1f;
+            SidewaysFriction.extremumValue = 4f;
+            SidewaysFriction.asymptoteSlip = 1f;
+            SidewaysFriction.asymptoteValue = 15f;
+            SidewaysFriction.stiffness = Stiffness;
 
             // Grip recovers by 0.005 per step. The 1.99 check snaps to exactly 2, because repeated
             // float steps may not land on 2.
@@ -727,10 +727,10 @@ public class CarPhysics : MonoBehaviour
                 }
             }
 
-            WheelColliderFL.sidewaysFriction = ForwardFriction;
-            WheelColliderFR.sidewaysFriction = ForwardFriction;
-            WheelColliderRL.sidewaysFriction = ForwardFriction;
-            WheelColliderRR.sidewaysFriction = ForwardFriction;
+            WheelColliderFL.sidewaysFriction = SidewaysFriction;
+            WheelColliderFR.sidewaysFriction = SidewaysFriction;
+            WheelColliderRL.sidewaysFriction = SidewaysFriction;
+            WheelColliderRR.sidewaysFriction = SidewaysFriction;
         }
     }
     /// <summary>
@@ -765,20 +765,20 @@ public class CarPhysics : MonoBehaviour
     /// </summary>
     void AntiRollBars()
     {
-        WheelHit FL;
+        WheelHit FrontHit;
        
         float travelL = 1.0f;
         float travelR = 1.0f;
 
-        var groundedL = WheelColliderFL.GetGroundHit(out FL);
+        var groundedL = WheelColliderFL.GetGroundHit(out FrontHit);
         if (groundedL)
-            travelL = (-WheelColliderFL.transform.InverseTransformPoint(FL.point).y - WheelColliderFL.radius) / WheelColliderFL.suspensionDistance;
+            travelL = (-WheelColliderFL.transform.InverseTransformPoint(FrontHit.point).y - WheelColliderFL.radius) / WheelColliderFL.suspensionDistance;
 
         // The same hit variable is reused for the right wheel, after the left wheel's travel has
         // already been computed from it.
-        var groundedR = WheelColliderFR.GetGroundHit(out FL);
+        var groundedR = WheelColliderFR.GetGroundHit(out FrontHit);
         if (groundedR)
-            travelR = (-WheelColliderFR.transform.InverseTransformPoint(FL.point).y - WheelColliderFR.radius) / WheelColliderFR.suspensionDistance;
+            travelR = (-WheelColliderFR.transform.InverseTransformPoint(FrontHit.point).y - WheelColliderFR.radius) / WheelColliderFR.suspensionDistance;
 
         var antiRollForce = (travelL - travelR) * AntiRoll;
 
@@ -787,17 +787,17 @@ public class CarPhysics : MonoBehaviour
         if (groundedR)
             Rigidbody.AddForceAtPosition(WheelColliderFR.transform.up * antiRollForce, WheelColliderFR.transform.position);
 
-        WheelHit RL;
+        WheelHit RearHit;
         float travelLR = 1.0f;
         float travelRR = 1.0f;
 
-        var groundedLR = WheelColliderRL.GetGroundHit(out RL);
+        var groundedLR = WheelColliderRL.GetGroundHit(out RearHit);
         if (groundedLR)
-            travelLR = (-WheelColliderRL.transform.InverseTransformPoint(RL.point).y - WheelColliderRL.radius) / WheelColliderRL.suspensionDistance;
+            travelLR = (-WheelColliderRL.transform.InverseTransformPoint(RearHit.point).y - WheelColliderRL.radius) / WheelColliderRL.suspensionDistance;
 
-        var groundedRR = WheelColliderRR.GetGroundHit(out RL);
+        var groundedRR = WheelColliderRR.GetGroundHit(out RearHit);
         if (groundedRR)
-            travelRR = (-WheelColliderRR.transform.InverseTransformPoint(RL.point).y - WheelColliderRR.radius) / WheelColliderRR.suspensionDistance;
+            travelRR = (-WheelColliderRR.transform.InverseTransformPoint(RearHit.point).y - WheelColliderRR.radius) / WheelColliderRR.suspensionDistance;
 
         var antiRollForceR = (travelLR - travelRR) * AntiRoll;
 
@@ -825,18 +825,18 @@ public class CarPhysics : MonoBehaviour
         WheelHit CorrespondingGroundHit;
         WheelColliderRR.GetGroundHit(out CorrespondingGroundHit);
 
-        float currentCamber = Mathf.Clamp(CorrespondingGroundHit.sidewaysSlip, -1, 1);
+        float slipDirection = Mathf.Clamp(CorrespondingGroundHit.sidewaysSlip, -1, 1);
 
         // Zero slip counts as -1, so the roll direction always has a sign.
-        if (currentCamber > 0)
+        if (slipDirection > 0)
         {
-            currentCamber = 1;
+            slipDirection = 1;
         }
         else
         {
-            currentCamber = -1;
+            slipDirection = -1;
         }
-        horizontalLean = Mathf.Clamp(Mathf.Lerp(horizontalLean, Mathf.Abs(transform.InverseTransformDirection(Rigidbody.angularVelocity).y) * -currentCamber * chassisHorizontalLean, Time.deltaTime * 3), -3, 3);
+        horizontalLean = Mathf.Clamp(Mathf.Lerp(horizontalLean, Mathf.Abs(transform.InverseTransformDirection(Rigidbody.angularVelocity).y) * -slipDirection * chassisHorizontalLean, Time.deltaTime * 3), -3, 3);
         chassis.transform.localRotation = Quaternion.Euler(verticalLean, chassis.transform.localRotation.y + Rigidbody.angularVelocity.z, horizontalLean);
 
         // The centre of mass is reapplied every step, so moving COM at runtime takes effect on the

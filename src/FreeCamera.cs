@@ -3,7 +3,7 @@ using UnityEngine;
 public class FreeCamera : MonoBehaviour {
 
 	GameObject Player,Free,FreeCam;
-	ChangeScreen Chance;
+	ChangeScreen ChangeScreen;
 
 	
 	public float Value;
@@ -14,7 +14,7 @@ public class FreeCamera : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Player = GameObject.FindGameObjectWithTag("Player");
-		Chance = GameObject.FindGameObjectWithTag("Kameralar").GetComponent<ChangeScreen>();
+		ChangeScreen = GameObject.FindGameObjectWithTag("Kameralar").GetComponent<ChangeScreen>();
 		transform.position = Targets[0].transform.position;
 	}
 	
@@ -31,7 +31,7 @@ public class FreeCamera : MonoBehaviour {
 
 			if(Random.Range(0,10) == 5)
 			{
-				Chance.WhicScreen = 3;
+				ChangeScreen.WhicScreen = 3;
 			}
 
 

@@ -5,7 +5,7 @@ public class RanChangeCameraSettings : MonoBehaviour {
 	public GameObject[] RandomCamera;
 	bool TimeBool;
 	public float Times = 10;
-	ChangeScreen Chance;
+	ChangeScreen ChangeScreen;
 
 	// Use this for initialization
 	void Start () {
@@ -14,7 +14,7 @@ public class RanChangeCameraSettings : MonoBehaviour {
 		RandomCamera[2].SetActive(false);
 		RandomCamera[3].SetActive(false);
 		TimeBool = true;
-		Chance = GameObject.FindGameObjectWithTag("Kameralar").GetComponent<ChangeScreen>();
+		ChangeScreen = GameObject.FindGameObjectWithTag("Kameralar").GetComponent<ChangeScreen>();
 	}
 	
 	// Update is called once per frame
@@ -68,7 +68,7 @@ public class RanChangeCameraSettings : MonoBehaviour {
 
 				if(Random.Range(0,10) == 5)
 				{
-					Chance.WhicScreen = 4;
+					ChangeScreen.WhicScreen = 4;
 				}
 			Times = 10;
 			TimeBool = true;

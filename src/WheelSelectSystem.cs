@@ -31,10 +31,10 @@ public class WheelSelectSystem : MonoBehaviour {
 			PlayerPrefs.SetInt(WheelString,WheelBody);
 		}
 
-		ColorSelect();
+		WheelSelect();
 	}
 
-	void ColorSelect()
+	void WheelSelect()
 	{
 		if(WheelBody == 0)
 		{
