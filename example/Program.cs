@@ -166,7 +166,7 @@ public static class Program
 		return gorunen == null ? "none" : gorunen.name;
 	}
 
-	// What the screen shows, and what each job gives back.
+	// What the screen shows, and the state behind it.
 	public static string Ekran()
 	{
 		CarPhysics f = Sahne.Fizik;

@@ -3,11 +3,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of JOBS.md, in its order.
+// One test for each thing the game does.
 public class Isler : SahneTesti
 {
 	[Fact]
-	public void Job01_KeyboardDrives()
+	public void KeyboardDrives()
 	{
 		Baslat();
 		Oyna("5 W D");
@@ -20,7 +20,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job02_TouchSchemeZeroSteersWithTheWheel()
+	public void TouchSchemeZeroSteersWithTheWheel()
 	{
 		Baslat(0);
 		Oyna("drag 100");
@@ -35,7 +35,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job03_TouchSchemeOneSteersWithButtons()
+	public void TouchSchemeOneSteersWithButtons()
 	{
 		Baslat(1);
 		Oyna("click AndroidControl.RightTrue", "4");
@@ -45,7 +45,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job04_TouchSchemeTwoGivesGasUnlessBack()
+	public void TouchSchemeTwoGivesGasUnlessBack()
 	{
 		Baslat(2);
 		Oyna("5");
@@ -58,7 +58,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job05_DashboardShowsGearSpeedAndNeedles()
+	public void DashboardShowsGearSpeedAndNeedles()
 	{
 		Baslat();
 		Oyna("speed 20", "1");
@@ -75,7 +75,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job06_CarFeedbackFollowsTheCar()
+	public void CarFeedbackFollowsTheCar()
 	{
 		Baslat();
 		Assert.True(Fizik.BrakeLights.activeSelf);
@@ -99,7 +99,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job07_HandlingAppliesGripSteerAndForces()
+	public void HandlingAppliesGripSteerAndForces()
 	{
 		Baslat();
 		Oyna("speed 20", "slip 0.2", "tip 5", "5 W D");
@@ -116,7 +116,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job08_TippedCarIsSetUprightOnlyWhenSlow()
+	public void TippedCarIsSetUprightOnlyWhenSlow()
 	{
 		Baslat();
 		Oyna("speed 10", "tip 120", "5");
@@ -127,7 +127,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job09_HardCrashPlaysSoundAndLeavesSparks()
+	public void HardCrashPlaysSoundAndLeavesSparks()
 	{
 		Baslat();
 		Oyna("crash 2");
@@ -141,7 +141,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job10_GarageSavesTheCar()
+	public void GarageSavesTheCar()
 	{
 		Baslat();
 		Oyna("click CarSelectSystem.Car3");
@@ -153,7 +153,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job11_GarageColoursTheBody()
+	public void GarageColoursTheBody()
 	{
 		Baslat();
 		Material boya = Fizik.chassis.GetComponent<Renderer>().material;
@@ -171,7 +171,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job12_GarageShowsOneSpoiler()
+	public void GarageShowsOneSpoiler()
 	{
 		Baslat();
 		GameObject[] spoilerler = Sahne.Araba.GetComponent<SpoilerSelectSystem>().Spoilers;
@@ -187,7 +187,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job13_GaragePutsTexturesOnTheWheels()
+	public void GaragePutsTexturesOnTheWheels()
 	{
 		Baslat();
 		WheelSelectSystem jant = Sahne.Araba.GetComponent<WheelSelectSystem>();
@@ -202,7 +202,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job14_ChangePicCyclesTheViews()
+	public void ChangePicCyclesTheViews()
 	{
 		Baslat();
 		ChangeScreen ekran = Bul<ChangeScreen>();
@@ -220,7 +220,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job15_FollowCameraTrailsTheCar()
+	public void FollowCameraTrailsTheCar()
 	{
 		Baslat();
 		Oyna("speed 10", "200");
@@ -232,7 +232,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job16_RandomViewChangesCamerasEveryTenSeconds()
+	public void RandomViewChangesCamerasEveryTenSeconds()
 	{
 		Baslat();
 		Oyna("click ChangeScreen.ChangePic", "click ChangeScreen.ChangePic");
@@ -256,7 +256,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job17_FreeCameraHopsAndSwitchesToRandom()
+	public void FreeCameraHopsAndSwitchesToRandom()
 	{
 		Baslat();
 		Oyna("click ChangeScreen.ChangePic", "click ChangeScreen.ChangePic", "click ChangeScreen.ChangePic", "speed 30", "30");
@@ -273,7 +273,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job18_TimedTaskCountsDownAndFails()
+	public void TimedTaskCountsDownAndFails()
 	{
 		Baslat();
 		Gorev gorev = Bul<Gorev>();
@@ -293,7 +293,7 @@ public class Isler : SahneTesti
 	}
 
 	[Fact]
-	public void Job19_CheckpointsScoreAndFinish()
+	public void CheckpointsScoreAndFinish()
 	{
 		Baslat();
 		Gorev gorev = Bul<Gorev>();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on: their bands, branches and error paths.
+// The rules that the game rests on: their bands, branches and error paths.
 public class Kurallar : SahneTesti
 {
 	[Fact]
