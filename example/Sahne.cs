@@ -27,7 +27,6 @@ public static class Sahne
 	static GameObject Kamera(string ad, Transform ust)
 	{
 		GameObject kamera = Nesne(ad, ust);
-		kamera.AddComponent<Camera>();
 		kamera.AddComponent<ChangeRandomCamera>().TargetFind = "Player";
 		return kamera;
 	}
@@ -78,7 +77,7 @@ public static class Sahne
 		Fizik.HeavyExhaustGas = Parca<ParticleEmitter>("AgirEgzoz", a);
 		Up = Nesne("Up", a);
 		Up.AddComponent<Collider>();
-		Nesne("KaputKamerasi", a, "Bonnet").AddComponent<Camera>();
+		Nesne("KaputKamerasi", a, "Bonnet");
 
 		string[] yerler = { "FL", "FR", "RL", "RR" };
 		Tekerler = new WheelCollider[4];
@@ -138,7 +137,6 @@ public static class Sahne
 			ayar.RandomCamera[i] = Kamera("Rastgele" + i, rastgele.transform);
 		}
 		GameObject serbest = Nesne("Serbest", null);
-		serbest.AddComponent<Camera>();
 		FreeCamera serbestKamera = serbest.AddComponent<FreeCamera>();
 		serbestKamera.Targets = Liste("Nokta", 6, null);
 		for (int i = 0; i < 6; i++)

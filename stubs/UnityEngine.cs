@@ -471,8 +471,6 @@ namespace UnityEngine
 		public Material material = new Material();
 	}
 
-	public class Camera : Behaviour { }
-
 	public class ParticleEmitter : Component
 	{
 		public bool emit;
